@@ -112,6 +112,9 @@ namespace Pocket_Drink_Mixer
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// startUpData calls Invoke, which needs the window handle; on the device it exists
+			// from construction, on the desktop it is made here.
+			CreateHandle();
 
 			System.Threading.Thread setupFonts=new System.Threading.Thread(new System.Threading.ThreadStart(startUpData));
 			setupFonts.Start();
@@ -438,6 +441,7 @@ namespace Pocket_Drink_Mixer
 			this.txtSearchIng.Size = new System.Drawing.Size(88, 20);
 			this.txtSearchIng.Text = "";
 			this.txtSearchIng.GotFocus += new System.EventHandler(this.txtSearchIng_GotFocus);
+			this.butSearch.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.butSearch.Location = new System.Drawing.Point(136, 168);
 			this.butSearch.Size = new System.Drawing.Size(88, 20);
 			this.butSearch.Text = "Search";
@@ -451,6 +455,7 @@ namespace Pocket_Drink_Mixer
 			this.panelDataBase.Controls.Add(this.pictureBox5);
 			this.panelDataBase.Location = new System.Drawing.Point(252, 284);
 			this.panelDataBase.Size = new System.Drawing.Size(244, 272);
+			this.buttLocate.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.buttLocate.Location = new System.Drawing.Point(128, 72);
 			this.buttLocate.Size = new System.Drawing.Size(88, 20);
 			this.buttLocate.Text = "Locate";
@@ -584,6 +589,7 @@ namespace Pocket_Drink_Mixer
 			this.txtAsk.Size = new System.Drawing.Size(120, 20);
 			this.txtAsk.Text = "";
 			this.txtAsk.GotFocus += new System.EventHandler(this.txtAsk_GotFocus);
+			this.butAsk.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.butAsk.Location = new System.Drawing.Point(128, 4);
 			this.butAsk.Size = new System.Drawing.Size(36, 20);
 			this.butAsk.Text = "Ask";
@@ -593,7 +599,7 @@ namespace Pocket_Drink_Mixer
 			this.panelAsk.Controls.Add(this.txtAsk);
 			this.panelAsk.Location = new System.Drawing.Point(67, 238);
 			this.panelAsk.Size = new System.Drawing.Size(173, 28);
-			this.ClientSize = new System.Drawing.Size(1018, 581);
+			this.ClientSize = new System.Drawing.Size(240, 268);
 			this.Controls.Add(this.panelAsk);
 			this.Controls.Add(this.panelNew);
 			this.Controls.Add(this.panelDetails);
