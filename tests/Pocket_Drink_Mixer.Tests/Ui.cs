@@ -40,13 +40,11 @@ namespace Pocket_Drink_Mixer.Tests
 		/// <summary>
 		/// A fresh copy of the shipped database, stored in DBLoc.txt as Manage Data Base stores it.
 		/// </summary>
-		public static string UseDatabaseCopy()
+		public static void UseDatabaseCopy()
 		{
-			string copy = NewDatabaseCopy();
 			Utils ut = Utils.init();
-			ut.setDbLocation(copy);
+			ut.setDbLocation(NewDatabaseCopy());
 			ut.createDbLocation();
-			return copy;
 		}
 
 		public static string NewDatabaseCopy()
