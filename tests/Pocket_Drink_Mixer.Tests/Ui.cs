@@ -22,6 +22,8 @@ namespace Pocket_Drink_Mixer.Tests
 
 		/// <summary>
 		/// Runs body on a new thread of its own, the UI thread of one test, and rethrows what it threw.
+		/// A body still running after two minutes fails the test, so a window left waiting stops only
+		/// its own test.
 		/// </summary>
 		public static void Run(Action body)
 		{
@@ -32,8 +34,9 @@ namespace Pocket_Drink_Mixer.Tests
 				catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
 			});
 			t.SetApartmentState(ApartmentState.STA);
+			t.IsBackground = true;
 			t.Start();
-			t.Join();
+			if (!t.Join(TimeSpan.FromMinutes(2))) throw new TimeoutException("The test's window was still waiting after two minutes.");
 			if (failure != null) failure.Throw();
 		}
 
