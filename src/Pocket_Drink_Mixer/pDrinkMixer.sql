@@ -27,8 +27,8 @@ INSERT INTO tblDrinkType (drinkId, drinkType) VALUES (4, 'Shooter');
 INSERT INTO tblDrinks (drinkName, drinkType, drinkglass, ing1, ing2, ing3, ingredients, instructions, instructions2, favorites) VALUES
 ('Cosmopolitan', 1, 'Cocktail Glass', 'Vodka', 'Triple Sec', 'Cranberry Juice', '1 1/2 oz vodka, 1 oz triple sec, 1/2 oz lime juice, 1/4 oz cranberry juice', 'Shake with ice and strain into the glass.', 'Blank', 'No'),
 ('Margarita', 1, 'Cocktail Glass', 'Tequila', 'Triple Sec', 'Lime Juice', '1 1/2 oz tequila, 1/2 oz triple sec, 1 oz lime juice, salt', 'Rub the rim with lime and dip it in salt. Shake with ice and strain into the glass.', 'Blank', 'No'),
-('Martini', 1, 'Cocktail Glass', 'Gin', 'Vermouth', 'Olive', '2 oz gin, 1/2 oz dry vermouth, 1 olive', 'Stir with ice and strain into the glass.', 'Garnish with the olive.', 'No'),
-('Mojito', 2, 'Highball Glass', 'Rum', 'Mint', 'Lime', '2 oz white rum, 6 mint leaves, 1/2 lime, 2 tsp sugar, soda water', 'Muddle the mint, lime and sugar. Add the rum and ice.', 'Top with soda water.', 'No'),
+('Martini', 1, 'Cocktail Glass', 'Gin', 'Vermouth', 'Olive', '2 oz gin, 1/2 oz dry vermouth, 1 olive', 'Stir with ice and strain into the glass. Garnish with the olive.', 'Blank', 'No'),
+('Mojito', 2, 'Highball Glass', 'Rum', 'Mint', 'Lime', '2 oz white rum, 6 mint leaves, 1/2 lime, 2 tsp sugar, soda water', 'Muddle the mint, lime and sugar. Add the rum and ice. Top with soda water.', 'Blank', 'No'),
 ('Screwdriver', 2, 'Highball Glass', 'Vodka', 'Orange Juice', 'Blank', '2 oz vodka, 5 oz orange juice', 'Pour the vodka and orange juice over ice and stir.', 'Blank', 'No'),
 ('Gin and Tonic', 2, 'Highball Glass', 'Gin', 'Tonic Water', 'Lime', '2 oz gin, 5 oz tonic water, 1 lime wedge', 'Pour the gin and tonic over ice and add the lime.', 'Blank', 'No'),
 ('Planter''s Punch', 2, 'Hurricane Glass', 'Rum', 'Orange Juice', 'Grenadine', '2 oz dark rum, 2 oz orange juice, 1/2 oz lime juice, 1/4 oz grenadine', 'Shake with ice and pour into the glass.', 'Blank', 'No'),

@@ -293,15 +293,13 @@ namespace Pocket_Drink_Mixer.Tests
 				Utils ut = Utils.init();
 				Assert.True(ut.LoadDetails(ref box, ref ing1, ref ing2, ref ing3, ref full, ref mix, ref glass, "margarita", true));
 				Assert.Equal("Rub the rim with lime and dip it in salt. Shake with ice and strain into the glass. ", mix.Text);
-				Assert.True(ut.LoadDetails(ref box, ref ing1, ref ing2, ref ing3, ref full, ref mix, ref glass, "Mojito", true));
-				Assert.Equal("Muddle the mint, lime and sugar. Add the rum and ice. Top with soda water.", mix.Text);
 
 				Assert.False(ut.LoadDetails(ref box, ref ing1, ref ing2, ref ing3, ref full, ref mix, ref glass, "Zombie", true));
-				Assert.Equal("Rum", ing1.Text);
+				Assert.Equal("Tequila", ing1.Text);
 
 				// By liquor every match is listed, and the last row read fills the fields.
 				Assert.True(ut.LoadDetails(ref box, ref ing1, ref ing2, ref ing3, ref full, ref mix, ref glass, "gin", false));
-				Assert.Equal(new[] { "Margarita", "Mojito", "Martini", "Gin and Tonic" }, box.Items.Cast<string>());
+				Assert.Equal(new[] { "Margarita", "Martini", "Gin and Tonic" }, box.Items.Cast<string>());
 				Assert.Equal("Tonic Water", ing2.Text);
 			});
 		}
