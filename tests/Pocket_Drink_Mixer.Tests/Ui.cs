@@ -144,20 +144,25 @@ namespace Pocket_Drink_Mixer.Tests
 		}
 
 		/// <summary>
-		/// Runs act and picks file in the open-file dialog that it opens.
+		/// Runs act and picks file in the open-file dialog that it opens. Mono's dialog starts in the
+		/// folder it last showed (kept in ~/.mono/mwf_config), or in ~/Desktop once that folder is gone;
+		/// with no ~/Desktop it refuses every file in a message box that would leave the test waiting.
+		/// So the dialog is first sent to the file's folder, as a user would, then the file is picked.
 		/// </summary>
 		public static void ChooseFile(Action act, string file)
 		{
+			string[] typed = { Path.GetDirectoryName(file), file };
+			int step = 0;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
 				foreach (Form f in new ArrayList(Application.OpenForms))
 				{
-					if (f.Text != "Open") continue;
-					timer.Stop();
+					if (f.Text != "Open" || step == typed.Length) continue;
+					string text = typed[step++];
 					foreach (Control c in f.Controls)
-						if (c.GetType() == typeof(ComboBox) && c.Text == "") c.Text = file;
+						if (c.GetType() == typeof(ComboBox) && c.Text == "") c.Text = text;
 					foreach (Control c in f.Controls)
 						if (c is Button && c.Text == "Open") ((Button)c).PerformClick();
 				}
