@@ -142,5 +142,10 @@ namespace System.Data.SqlServerCe
 		{
 			return reader.GetInt32(ordinal);
 		}
+
+		public void Close()
+		{
+			reader.Close();
+		}
 	}
 }

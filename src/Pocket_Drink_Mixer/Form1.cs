@@ -705,9 +705,11 @@ namespace Pocket_Drink_Mixer
 		}
 		/// <summary>
 		/// Shows frame r8 for 4 s and then frame r9, each drawn on the UI thread through Invoke.
+		/// isQuestion holds the blink loop back so it does not draw over them.
 		/// </summary>
 		private void startQuestionsLoop()
 		{
+			isQuestion=true;
 			EventHandler h =  new EventHandler(manageQuestions2);
 			Invoke(h);
 			System.Threading.Thread.Sleep(4000);
@@ -764,14 +766,18 @@ namespace Pocket_Drink_Mixer
 		}
 		/// <summary>
 		/// The base picture is reloaded from resources before each overlay, so frames replace each
-		/// other rather than stacking on one bitmap.
+		/// other rather than stacking on one bitmap. The replaced picture and the overlay are
+		/// disposed.
 		/// </summary>
 		private void manageBlinks( string state)
 		{
 			resources2 = new ResourceManager( typeof( Form1 )) ; 
+			Image old = pictureBox1.Image;
 			pictureBox1.Image = (Bitmap)resources2.GetObject("pictureBox1.Image");
+			old.Dispose();
 			Image i = (Image)resources2.GetObject(state );
 			ut.drawScreenImage(ref pictureBox1, ref i, 27,65,69,58);	
+			i.Dispose();
 			boobButton.Visible=true;
 		}
 		private void startTimer(object o, EventArgs e)

@@ -104,11 +104,6 @@ namespace Pocket_Drink_Mixer
 				sentence.Add("what is your favorite show", "I love the\nSimpsons.");
 				sentence.Add("who is your daddy", "My father's name\nis Mike, Why?");
 				sentence.Add("hey sweetie", "Excuse Me?!");
-				sentence.Add("what time is it", "Oh, it's \n" + getTime());
-				sentence.Add("what is the time", "Oh, it's \n" + getTime());
-				sentence.Add("what is the day", "Oh, it's \n" + getDay());
-				sentence.Add("what day is it", "Oh, it's \n" + getDay());
-				sentence.Add("what is the date", "Oh, it's \n" + getDate());
 				sentence.Add("i love you", "Oh, that's nice.");
 				sentence.Add("where do you live", "I live in\nthe processor.");
 				sentence.Add("where are you", "I live in\nthe processor.");
@@ -119,8 +114,8 @@ namespace Pocket_Drink_Mixer
 				sentence.Add("is size important", "Well.. Yes.");
 				sentence.Add("where do babys come from", "Umm, the pussy?");
 				sentence.Add("what is your favorite drink", "Vodka Martini\nstraight up.");
-				sentence.Add("what drink do you recommmend", "Vodka Martini\nstraight up.");
-				sentence.Add("what do you recommmend", "Whiskey Sour\nstraight up.");
+				sentence.Add("what drink do you recommend", "Vodka Martini\nstraight up.");
+				sentence.Add("what do you recommend", "Whiskey Sour\nstraight up.");
 				sentence.Add("who made you", "zalsaRa technologies");
 				sentence.Add("what do i owe you", "$11.99");
 				sentence.Add("how much", "$11.99");
@@ -128,6 +123,12 @@ namespace Pocket_Drink_Mixer
 				sentence.Add("you want to fuck", "You're being bad.");
 				sentence.Add("what are the specials", "Sorry we don't \nhave specials");
 			}
+			// The time, day and date replies are set anew on every call, so each answer is current.
+			sentence["what time is it"] = "Oh, it's \n" + getTime();
+			sentence["what is the time"] = "Oh, it's \n" + getTime();
+			sentence["what is the day"] = "Oh, it's \n" + getDay();
+			sentence["what day is it"] = "Oh, it's \n" + getDay();
+			sentence["what is the date"] = "Oh, it's \n" + getDate();
 		}
 
 		public string getTime()
@@ -159,9 +160,9 @@ namespace Pocket_Drink_Mixer
 		}
 
 		/// <summary>
-		/// Removes the first occurrence in s of each filler word found in the input. Matching is
-		/// case-sensitive, so "How" is kept. For example, "how do i make a Mojito?" becomes
-		/// "Mojito".
+		/// Removes the first whole-word occurrence in s of each filler word found in the input.
+		/// Matching is case-sensitive, so "How" is kept. For example, "how do i make a Mojito?"
+		/// becomes "Mojito".
 		/// </summary>
 		public String removeHowDoYouMake(string s)
 		{
@@ -191,7 +192,8 @@ namespace Pocket_Drink_Mixer
 			{
 				if(buzzWords.ContainsValue(str[i]))
 				{
-					int ind = s.IndexOf(str[i]);
+					// Padding s with spaces finds the word whole, not inside a longer word.
+					int ind = (" " + s + " ").IndexOf(" " + str[i] + " ");
 					s = s.Remove(ind, str[i].Length);
 				}
 			}
@@ -240,12 +242,14 @@ namespace Pocket_Drink_Mixer
 			}
 			else
 			{
-				// Otherwise each space-separated word is tried as a keyword.
+				// Otherwise each space-separated word is tried as a keyword; the last one that
+				// matches gives the reply.
 				string[] s2 = key.Split(' ');
 				foreach (string s in s2)
 				{
 					if (ht.ContainsKey(s.ToLower()))
 					{
+						ide.Reset();
 						while (ide.MoveNext())
 						{
 							if (ide.Key.ToString().ToLower().Equals(s.ToLower()))

@@ -74,11 +74,12 @@ namespace Pocket_Drink_Mixer
 
 		/// <summary>
 		/// If DBLoc.txt exists, its first line becomes the database path used by every later
-		/// connection. Otherwise the file is created holding the current default path.
+		/// connection. Otherwise the file is created holding the current default path. Either way
+		/// the database path is returned.
 		/// </summary>
 		public string getDbFile()
 		{
-			string FILE_NAME = fileName;
+			string FILE_NAME = getDbLocation();
 			if (!File.Exists(fileName)) 
 			{
                 createDbLocation();
@@ -141,6 +142,7 @@ namespace Pocket_Drink_Mixer
 			Rectangle destRect = new Rectangle(ulCorner.X, ulCorner.Y, width, height);
 			g.DrawImage(bmp, destRect, srcRect, GraphicsUnit.Pixel);
 			g.Dispose();
+			bmp.Dispose();
 		}
 		
 		/// <summary>
@@ -161,6 +163,9 @@ namespace Pocket_Drink_Mixer
 			g.DrawImage(bmp, destRect, srcRect, GraphicsUnit.Pixel);
 			g.DrawString(s, fnt, brsh, 118, 10);
 			g.Dispose();
+			bmp.Dispose();
+			fnt.Dispose();
+			brsh.Dispose();
 		}
 			
 			
@@ -189,6 +194,7 @@ namespace Pocket_Drink_Mixer
 				string s = reader.GetString(0);
 				listbox.Items.Add(s);
 			}
+			reader.Close();
 			closeConn();
 		}
 
@@ -229,6 +235,7 @@ namespace Pocket_Drink_Mixer
 				string s = reader.GetString(0);
 				box.Items.Add(s);
 			}
+			reader.Close();
 			closeConn();
 		}
 

@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Resources;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -193,6 +195,19 @@ namespace Pocket_Drink_Mixer.Tests
 				Ui.WaitFor(() => Text(form, "txtIng1") == "Rum");
 				Assert.Equal(new[] { "Mojito" }, Items(form, "lstDetails"));
 				Ui.Close(form);
+
+				// The time told is the time when asked, not when the replies were first set; the
+				// time here shows seconds, so one second later tells.
+				CultureInfo culture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
+				culture.DateTimeFormat.ShortTimePattern = "HH:mm:ss";
+				Thread.CurrentThread.CurrentCulture = culture;
+				Translator t = Translator.init();
+				t.setResponse();
+				Thread.Sleep(1100);
+				string asked = t.getTime();
+				t.setResponse();
+				string reply = t.getResponse("What time is it?");
+				Assert.Contains(reply, new[] { "Oh, it's \n" + asked, "Oh, it's \n" + t.getTime() });
 			});
 		}
 
