@@ -58,14 +58,13 @@ namespace Pocket_Drink_Mixer
             // here and the user sees the message.
             try
             {
-                TextBox paraSt = getActive();
-                string message = paraSt.Text;
+                TextBox active = getActive();
+                string text = active.Text;
                 // Get the postion of cursor
-                int location = paraSt.SelectionStart;
+                int location = active.SelectionStart;
                 // Inserts at the cursor; any selected text stays in place rather than being
                 // replaced.
-                string safe = message.Insert(location, OpenNETCF.WinAPI.Core.GetClipboardText());
-                paraSt.Text = safe;
+                active.Text = text.Insert(location, OpenNETCF.WinAPI.Core.GetClipboardText());
             }
             catch
             {

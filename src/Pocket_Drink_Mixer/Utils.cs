@@ -171,8 +171,7 @@ namespace Pocket_Drink_Mixer
 			
 		public Bitmap MakeBitmap(ref Image img)
 		{
-			Bitmap tmpBmp = new Bitmap(img);
-			return tmpBmp;
+			return new Bitmap(img);
 		}
 
 		public string subStringMe(string theValue, string replacing, string replace)
