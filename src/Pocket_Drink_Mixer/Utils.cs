@@ -79,7 +79,7 @@ namespace Pocket_Drink_Mixer
 		/// </summary>
 		public string getDbFile()
 		{
-			string FILE_NAME = getDbLocation();
+			string dbFile = getDbLocation();
 			if (!File.Exists(fileName)) 
 			{
                 createDbLocation();
@@ -87,12 +87,12 @@ namespace Pocket_Drink_Mixer
 			{
 				using(StreamReader sr = File.OpenText(fileName))
 				{
-					FILE_NAME = sr.ReadLine();
+					dbFile = sr.ReadLine();
 				}
 
-				setDbLocation(FILE_NAME);
+				setDbLocation(dbFile);
 			}
-			return FILE_NAME;
+			return dbFile;
 
 		}
 
@@ -283,7 +283,7 @@ namespace Pocket_Drink_Mixer
 					string ingred1 = reader.GetString(4);
 					string ingred2 = reader.GetString(5);
 					string ingred3 = reader.GetString(6);
-					string ingred4 = reader.GetString(7);
+					string fullIngred = reader.GetString(7);
 					string preps = reader.GetString(8);
 					string prep2 = reader.GetString(9);
 
@@ -294,7 +294,7 @@ namespace Pocket_Drink_Mixer
 					ing1.Text = ingred1;
 					ing2.Text = ingred2; 
 					ing3.Text = ingred3;
-					FullIng.Text = ingred4;
+					FullIng.Text = fullIngred;
 					// New drinks store "Blank" as the second instruction, so it is shown as empty
 					// here, in any letter case.
 					if(prep2.ToUpper().Equals(("blank").ToUpper()))
@@ -340,9 +340,9 @@ namespace Pocket_Drink_Mixer
 		{
 			openConn();
 			// Finds the id of the named type. If several rows match, the last one read wins; if
-			// none match, x stays 0.
+			// none match, typeId stays 0.
 			String sql = "SELECT drinkId from tblDrinkType WHERE drinkType=@drinkType";
-            int x = 0;
+            int typeId = 0;
             SqlCeCommand cmd = ssceconn.CreateCommand();
             cmd.CommandText = sql;
             addParam(cmd, "@drinkType", drinkType);
@@ -350,11 +350,11 @@ namespace Pocket_Drink_Mixer
             SqlCeDataReader reader = cmd.ExecuteReader();
             while (reader.Read())
             {
-                x = reader.GetInt32(0);
+                typeId = reader.GetInt32(0);
             }
 			// The type id is inlined as an integer. Every new drink starts with instructions2
 			// 'Blank' and favorites 'No'.
-			string insertData = "@drinkName,"+ x +",@glass,@ing1,@ing2,@ing3,@fullIng,@instructions,'Blank','No'";
+			string insertData = "@drinkName,"+ typeId +",@glass,@ing1,@ing2,@ing3,@fullIng,@instructions,'Blank','No'";
 				
 			SqlCeCommand cmd2 = ssceconn.CreateCommand();                
 			cmd2.CommandText = "INSERT INTO " + TBL_DRINK + " ("
