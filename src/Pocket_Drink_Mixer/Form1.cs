@@ -97,7 +97,7 @@ namespace Pocket_Drink_Mixer
 		private bool keepLooping=true;
 		private Utils ut=null;
 		private bool isQuestion=false;
-		private string newSql="";
+		private string askedDrinkName="";
 		private bool hasResponse=false;
 		private string r6="resource6";
 		private string r7="resource7";
@@ -116,8 +116,8 @@ namespace Pocket_Drink_Mixer
 			// from construction, on the desktop it is made here.
 			CreateHandle();
 
-			System.Threading.Thread setupFonts=new System.Threading.Thread(new System.Threading.ThreadStart(startUpData));
-			setupFonts.Start();
+			System.Threading.Thread dataLoad=new System.Threading.Thread(new System.Threading.ThreadStart(startUpData));
+			dataLoad.Start();
 
 			ut=Utils.init();
 			byCatButton=new PictureButton();
@@ -1003,18 +1003,18 @@ namespace Pocket_Drink_Mixer
 				cboDrinkType.SelectedIndex=0;
 			}
 		}
-		private void showDetails(string sql)
+		private void showDetails(string name)
 		{
 
-			showDetails (sql, true);
+			showDetails (name, true);
 		}
 		/// <summary>
-		/// sql holds a list item's text, not a query. When isDrink is true it is a drink name,
+		/// name is a list item's text. When isDrink is true it is a drink name,
 		/// loaded into the detail fields and then selected in lstDetails. When false it is a
 		/// category name, and lstDetails is filled with the drinks of that category through a join
 		/// on tblDrinks.drinkType = tblDrinkType.drinkId.
 		/// </summary>
-		private void showDetails(string sql, bool isDrink)
+		private void showDetails(string name, bool isDrink)
 		{
 			panelDetails.Top=0;
 			panelDetails.Left=0;
@@ -1024,8 +1024,8 @@ namespace Pocket_Drink_Mixer
 			{
 				ut.LoadDetails(ref lstDetails, ref txtIng1, ref txtIng2, 
 					ref txtIng3, ref txtFullIng, ref txtMix, ref txtGlassType,
-					sql,true);
-				lstDetails.SelectedItem=sql;
+					name,true);
+				lstDetails.SelectedItem=name;
 			}
 			else
 			{
@@ -1200,11 +1200,11 @@ namespace Pocket_Drink_Mixer
 			hasResponse=true;
 			// Setting isQuestion makes the blink loop hold the answer on screen for an extra 10 s.
 			isQuestion=true;
-			newSql="";
+			askedDrinkName="";
 			string s=txtAsk.Text.Trim();
 			Translator t=Translator.init();
 			t.setResponse();
-			newSql=t.removeHowDoYouMake(s.ToLower());
+			askedDrinkName=t.removeHowDoYouMake(s.ToLower());
 			 string ret=t.getResponse(s);
 			// That placeholder reply means the translator had no answer, so checkWords may replace
 			// it with its own message.
@@ -1251,7 +1251,7 @@ namespace Pocket_Drink_Mixer
 			{
 				isGood=ut.LoadDetails(ref lstDetails, ref txtIng1, ref txtIng2, 
 					ref txtIng3, ref txtFullIng, ref txtMix, ref txtGlassType,
-					newSql ,true);
+					askedDrinkName ,true);
 			}
 			if(isGood)
 			{
@@ -1262,7 +1262,7 @@ namespace Pocket_Drink_Mixer
 				panelAsk.Visible=false;
 				lstDetails.SelectedIndex=0;
 			}
-			else if((!boozeType.Equals("") && !newSql.Equals("")) ||
+			else if((!boozeType.Equals("") && !askedDrinkName.Equals("")) ||
 				!isGood && !hasResponse	)
 			{
 				blankQuestion("Sorry I don't \nknow that one.");
